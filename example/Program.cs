@@ -29,7 +29,7 @@ public static class Program
             {
                 Run(words);
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException)
+            catch (Exception e)
             {
                 Console.WriteLine("can't run '" + line + "': " + e.Message);
                 continue;

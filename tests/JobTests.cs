@@ -85,6 +85,7 @@ public class JobTests
         Assert.Equal(0, Time.timeScale);
         Run(300, KeyCode.D);
         Assert.Equal(new Vector3(1, 1, 0), At("Red"));
+        Assert.True(Shows("1.9"));
         Assert.True(Shows("pauseOn"));
         Click(730, 40);
         Assert.Equal(1.2f, Time.timeScale, 3);
