@@ -49,7 +49,7 @@ namespace UnityEngine
             foreach (Behaviour b in Behaviours().Where(b => b.enabled && b.started).ToList())
                 Send(b, "Update");
             drawn.Clear();
-            foreach (Behaviour b in Behaviours().Where(b => b.enabled).ToList())
+            foreach (Behaviour b in Behaviours().Where(b => b.enabled && b.started).ToList())
                 Send(b, "OnGUI");
             click = null;
 
