@@ -113,12 +113,11 @@ public class PlayerController : MonoBehaviour
 
         //set move
         bool conditionOnMove = true;
-        // In waitOtherMove, input is accepted while any player is still idle. Red and Green must
-        // exist.
+        // In waitOtherMove, input is accepted while any player still on the board is idle.
         if (moveMode == InitializationManager.moveMode.waitOtherMove)
         {
-            conditionOnMove = GameObject.Find("Red").GetComponent<PlayerController>().thisAction == Actions.idle ||
-                                GameObject.Find("Green").GetComponent<PlayerController>().thisAction == Actions.idle;
+            conditionOnMove = (GameObject.Find("Red") != null && GameObject.Find("Red").GetComponent<PlayerController>().thisAction == Actions.idle) ||
+                                (GameObject.Find("Green") != null && GameObject.Find("Green").GetComponent<PlayerController>().thisAction == Actions.idle);
             if (GameObject.Find("Yellow") != null)
                 conditionOnMove = conditionOnMove || GameObject.Find("Yellow").GetComponent<PlayerController>().thisAction == Actions.idle;
 

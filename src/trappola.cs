@@ -26,7 +26,7 @@ public class trappola : MonoBehaviour
             GetComponent<BoxCollider>().enabled = false;
             foreach (GameObject g in GameObject.FindGameObjectsWithTag("Traps"))
             {
-                if (g.GetComponent<ontrap>().state == 1)
+                if (g.GetComponent<ontrap>().state == 1 && GameObject.Find("Red") != null)
                 {
                     string etichetta = "Red";
                     coll.gameObject.GetComponent<PlayerController>().Message = "\n" + GameObject.Find(etichetta).GetComponent<PlayerController>().ToString() + " has been shot by a trappola";
@@ -35,21 +35,21 @@ public class trappola : MonoBehaviour
                     Destroy(GameObject.Find(etichetta).gameObject);
                     Destroy(this.gameObject);
                 }
-                if (g.GetComponent<ontrap>().state == 2)
+                if (g.GetComponent<ontrap>().state == 2 && GameObject.Find("Green") != null)
                 {
                     string etichetta = "Green";
                     coll.gameObject.GetComponent<PlayerController>().Message = "\n" + GameObject.Find(etichetta).GetComponent<PlayerController>().ToString() + " has been shot by a trappola";
                     Destroy(GameObject.Find(etichetta).gameObject);
                     Destroy(this.gameObject);
                 }
-                if (g.GetComponent<ontrap>().state == 3)
+                if (g.GetComponent<ontrap>().state == 3 && GameObject.Find("Blue") != null)
                 {
                     string etichetta = "Blue";
                     coll.gameObject.GetComponent<PlayerController>().Message = "\n" + GameObject.Find(etichetta).GetComponent<PlayerController>().ToString() + " has been shot by a trappola";
                     Destroy(GameObject.Find(etichetta).gameObject);
                     Destroy(this.gameObject);
                 }
-                if (g.GetComponent<ontrap>().state == 4)
+                if (g.GetComponent<ontrap>().state == 4 && GameObject.Find("Yellow") != null)
                 {
                     string etichetta = "Yellow";
                     coll.gameObject.GetComponent<PlayerController>().Message = "\n" + GameObject.Find(etichetta).GetComponent<PlayerController>().ToString() + " has been shot by a trappola";

@@ -98,6 +98,23 @@ public class RuleTests
     }
 
     [Fact]
+    public void AfterRedDiedOnATrapTheOthersMoveAndTheOtherTrapStillSprings()
+    {
+        Load("HardFourPlayer");
+        Place("Red", 4, 1);
+        Drop(2, 6, 1);
+        Turn(KeyCode.LeftArrow);
+        Assert.Null(GameObject.Find("Red"));
+        Turn(KeyCode.H);
+        Turn(KeyCode.H);
+        Assert.Equal(new Vector3(4, 5, 0), At("Yellow"));
+        Drop(2, 6, 2);
+        Turn(KeyCode.UpArrow);
+        Assert.Null(GameObject.Find("Yellow"));
+        Assert.True(Shows("Yellow has been shot by a trappola"));
+    }
+
+    [Fact]
     public void WallStopsABulletAndABulletRemovesTheUpgradeItHits()
     {
         Load("EasyLevel1");
