@@ -10,8 +10,7 @@ public class PlayerController : MonoBehaviour
     private float timeOfATurn;
 
     /// <summary>
-    /// Values 0..3 equal the first four Actions, so casts between the two enums line up (Move,
-    /// bullet rotation).
+    /// Values 0..3 match the first four Actions, in the same order.
     /// </summary>
     public enum Direction { up, right, down, left };
     private Direction direction;
@@ -156,7 +155,7 @@ public class PlayerController : MonoBehaviour
 				message = string.Empty;
                 // Repeating a direction adds one tile per move. With playerSpeed 1, three rights
                 // in a row move 1, 2, then 3 tiles.
-                if (thisAction == previousAction && (int)thisAction <= 3 && (int)thisAction >= 0)
+                if (thisAction == previousAction && thisAction <= Actions.left && thisAction >= Actions.up)
                     speed++;
                 else
                     speed = GameObject.FindGameObjectWithTag("Manager").GetComponent<InitializationManager>().playerSpeed;
@@ -165,8 +164,8 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                if ((int)thisAction <= 3 && (int)thisAction >= 0)
-                    Move((float)speed / (float)frameToMove);
+                if (thisAction <= Actions.left && thisAction >= Actions.up)
+                    Move((float)speed / frameToMove);
 
                 actualFrame++;
 
@@ -221,8 +220,7 @@ public class PlayerController : MonoBehaviour
             transform.position += new Vector3(dist, 0);
             direction = Direction.right;
         }
-        // Actions.up and Direction.up are both 0.
-        if ((int)thisAction == (int)Direction.up)
+        if (thisAction == Actions.up)
         {
             transform.position += new Vector3(0, dist);
             direction = Direction.up;
@@ -241,7 +239,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void shot()
     {
-        Vector2 pos = new Vector3(0,0);
+        Vector2 pos = new Vector2(0,0);
         switch (direction)
         {
             case Direction.up:
@@ -301,7 +299,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public override string ToString()
     {
-        return gameObject.name.ToString();
+        return gameObject.name;
     }
 
     /// <summary>
