@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour
 
         timer = GameObject.Find("Main Camera").GetComponent<Timer>();
         // Turn length is read again after every move.
-        timeOfATurn = timer.Timers;
+        timeOfATurn = timer.TimeOfATurn;
 
         // Game over and pause set timeScale to 0, and that value carries across scene loads.
         Time.timeScale = 1;
@@ -198,7 +198,7 @@ public class PlayerController : MonoBehaviour
                     thisAction = Actions.idle;
                     animator.SetInteger("direction", (int)thisAction);
                     timer.IsActive = true;
-                    timeOfATurn = timer.Timers;
+                    timeOfATurn = timer.TimeOfATurn;
 
                     // Snapping to whole units removes float drift from the partial steps; z is
                     // forced to 0.
